@@ -1,0 +1,195 @@
+using CalriRa.Core;
+using CalriRa.Properties;
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace CalriRa
+{
+    public partial class CtlProxy : BaseWizardStep
+    {
+        #region Members
+        /// <summary>
+        /// Hides the validation warning 1.5 seconds after it is shown; it is created afresh on each
+        /// EnterStep.
+        /// </summary>
+        Timer t;
+        #endregion
+
+        #region Constructor/Destructor
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public CtlProxy()
+        {
+            InitializeComponent();
+
+            this.StepConfigurations = new System.Collections.Generic.Dictionary<string, object>();
+       }
+
+        #endregion
+
+        #region BaseWizardStep methods
+
+        public override bool CanEnterStep()
+        {
+            return true;
+        }
+
+        public override bool CanExitStep(bool forward)
+        {
+            bool ret = true;
+
+            if (forward)
+            {
+                // Server and port are only checked for being non-empty; the port is not checked to
+                // be numeric.
+                if (txtProxyServer.Text.Length == 0 || txtPort.Text.Length == 0)
+                    ret = false;
+
+                // Domain, user and password are all required only when authentication is ticked.
+                if (chkProxyAuthentication.Checked)
+                {
+                    if (txtDominio.Text.Length == 0 || txtUser.Text.Length == 0 || txtPassword.Text.Length == 0)
+                    {
+                        ret = false;
+                    }
+                }
+                
+                if(!ret)
+                {
+                    lblWarning.Visible = true;
+                    // The warning reappears and the timer restarts on each failed attempt, so it
+                    // stays up for 1.5 seconds after the last failed attempt.
+                    t.Start();
+                }
+                else
+                {
+                    // Settings are saved only when moving forward with valid input, so going back
+                    // keeps whatever was stored before.
+                    StoreProxySettings();
+                }
+            }
+
+            return ret;
+        }
+
+        public override void EnterStep()
+        {
+            lblWarning.Font = new Font(BrandingConfig.HighlightElementsFontName, BrandingConfig.BaseElementsFontSize, FontStyle.Bold);
+            lblWarning.ForeColor = BrandingConfig.HighlightActiveBackColor;
+
+            AdjustWarningVisibility();
+
+            // A new timer is created on every entry while the earlier one stays subscribed, so
+            // T_Tick can be wired to several timers.
+            t = new Timer();
+            t.Interval = 1500;
+            t.Tick += T_Tick;
+            t.Stop();
+
+            // Update UI Event
+            RaiseUpdateUIEvent(new WizardStepEventArgs(true, true, true, true));
+        }
+
+        public override void ExitStep()
+        {
+        }
+
+        #endregion
+
+        #region Members
+
+        private void StoreProxySettings()
+        {
+            // Remove before Add because Dictionary.Add throws on a key that is already present
+            // when the step is confirmed again.
+            this.StepConfigurations.Remove("proxyConfig");
+            this.StepConfigurations.Add("proxyConfig", "1");
+            StepConfigurations.Remove("proxyConfig_Server");
+            StepConfigurations.Add("proxyConfig_Server", txtProxyServer.Text);
+            StepConfigurations.Remove("proxyConfig_Port");
+            StepConfigurations.Add("proxyConfig_Port", txtPort.Text);
+            // When authentication is unticked, credentials stored by an earlier confirmation are
+            // left in place in both stores.
+            if(chkProxyAuthentication.Checked)
+            {
+                StepConfigurations.Remove("proxyConfig_User");
+                StepConfigurations.Add("proxyConfig_User", txtUser.Text);
+                StepConfigurations.Remove("proxyConfig_Domain");
+                StepConfigurations.Add("proxyConfig_Domain", txtDominio.Text);
+                StepConfigurations.Remove("proxyConfig_Password");
+                StepConfigurations.Add("proxyConfig_Password", txtPassword.Text);
+            }
+      
+
+            // ReloadConfig from XML with proxy configurations in memory
+            ModulesConfig.SetAttributeValue("proxyConfig", "1");
+            // The same values are written to the in-memory module configuration so later steps
+            // read them without reloading.
+            ModulesConfig.SetAttributeValue("proxyConfig_Server", txtProxyServer.Text);
+            ModulesConfig.SetAttributeValue("proxyConfig_Port", txtPort.Text);
+            if(chkProxyAuthentication.Checked)
+            {
+                ModulesConfig.SetAttributeValue("proxyConfig_User", txtUser.Text);
+                ModulesConfig.SetAttributeValue("proxyConfig_Domain", txtDominio.Text);
+                ModulesConfig.SetAttributeValue("proxyConfig_Password", txtPassword.Text);               
+            } 
+        }
+        #endregion
+
+        public override bool IsStepNeeded()
+        {
+            return true;
+        }
+
+        public override bool CanRecedStep()
+        {
+            return true;
+        }
+
+        public override bool ShowPreviousButton(bool btnVisible)
+        {
+            return true;
+        }
+
+        public override bool ShowNextButton(bool btnVisible)
+        {
+            return true;
+        }
+
+        public override string NextButtonText(string txtNextButton)
+        {
+            return Resources.RES_Confirm;
+        }
+
+        public override string PreviousButtonText(string txtPreviousButton)
+        {
+            return Resources.RES_Return;
+        }
+
+      
+        private void T_Tick(object sender, EventArgs e)
+        {
+            t.Stop();
+            this.lblWarning.Visible = false;
+        }
+
+        private void AdjustWarningVisibility()
+        {            
+            // Keeps the credential fields editable only while authentication is ticked.
+            lblDominio.Enabled = chkProxyAuthentication.Checked;
+            lblUser.Enabled = chkProxyAuthentication.Checked;
+            lblPassword.Enabled = chkProxyAuthentication.Checked;
+            txtDominio.Enabled = chkProxyAuthentication.Checked;
+            txtUser.Enabled = chkProxyAuthentication.Checked;
+            txtPassword.Enabled = chkProxyAuthentication.Checked;
+        }
+
+        private void ChkProxyAuthentication_CheckedChanged(object sender, EventArgs e)
+        {
+            AdjustWarningVisibility();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace CalriRa.Core
+{
+    public enum InstallEventType
+    {
+        Error,
+        Reboot,
+        Warning,
+        Success
+    }
+}

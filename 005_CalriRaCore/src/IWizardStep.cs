@@ -1,4 +1,3 @@
-using Drarotro.Hesiod.DataModel;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;

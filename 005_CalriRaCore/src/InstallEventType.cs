@@ -5,6 +5,7 @@ namespace CalriRa.Core
         Error,
         Reboot,
         Warning,
-        Success
+        Success,
+        Exception
     }
 }

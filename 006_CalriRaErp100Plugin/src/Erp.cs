@@ -77,7 +77,8 @@ namespace CalriRa.Erp100Plugin
                             }
                         }
 
-                        string platformKey = rkSGS.Name.Substring(rkSGS.Name.LastIndexOf(@"\") + 1);
+                        string keyName = rkSGS.Name.TrimEnd('\\').ToUpperInvariant();
+                        string platformKey = keyName.Substring(keyName.LastIndexOf(@"\") + 1);
                         if (PrisecleHelper.ExistsPrisecleFile(GetErpVersion(platformKey), GetErpPlatform(platformKey), DEFAULT_INSTANCE_KEY))
                         {
                             erpPrisecle = PrisecleHelper.ReadPrisecleFile(GetErpVersion(platformKey), GetErpPlatform(platformKey), DEFAULT_INSTANCE_KEY);

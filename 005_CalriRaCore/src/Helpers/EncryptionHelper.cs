@@ -14,7 +14,7 @@ namespace CalriRa.Core.Helpers
         /// </summary>
         internal static void GetImpersionationCredentials(out string domain, out string login, out string password)
         {
-            RegistryKey regKeyUtilizadorDominio = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\\DRAROTRO", false);
+            RegistryKey regKeyUtilizadorDominio = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DRAROTRO", false);
 
             domain = string.Empty;
             login = string.Empty;

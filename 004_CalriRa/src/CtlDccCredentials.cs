@@ -90,14 +90,14 @@ namespace CalriRa
             lblIntroCredentials.Font = new System.Drawing.Font(BrandingConfig.BaseElementsFontName, BrandingConfig.BaseElementsFontSize, System.Drawing.FontStyle.Bold);
             lblIntroCredentials.ForeColor = BrandingConfig.BaseElementsFontColor;
 
-            EncryptionHelper.GetImpersionationCredentials(ref dccDomain, ref dccLogin, ref dccPassword);
+            EncryptionHelper.GetImpersionationCredentials(out dccDomain, out dccLogin, out dccPassword);
 
             if(!string.IsNullOrEmpty(dccDomain)
                && !string.IsNullOrEmpty(dccLogin)
                && !string.IsNullOrEmpty(dccPassword))
             {
                 savedPassword = dccPassword;
-                txtDominio.Text = Path.Combine(dccDomain, dccLogin);
+                txtDominio.Text = dccDomain + "\\" + dccLogin;
                 txtPassword.Text = dccPassword;
                 // Only the mask stays in the box; the real password is kept in savedPassword.
                 txtPassword.Text = passwordMask;

@@ -283,11 +283,12 @@ namespace CalriRa
 
         private void StoreInformation()
         {
-            // The previous version's own InstallType is stored. For a fresh install, any
-            // "previousInstallConfigDir" left over from choosing a migration earlier is removed.
+            // The previous version's own InstallType and configuration folder are stored. For a fresh
+            // install, any "previousInstallConfigDir" left over from choosing a migration earlier is removed.
             if (cmbTipoInstalacao.SelectedItem.GetType().Equals(typeof(ProductVersion)))
             {
                 ModulesConfig.SetAttributeValue("userInstallType", ((ProductVersion)cmbTipoInstalacao.SelectedItem).InstallType);
+                ModulesConfig.SetAttributeValue("previousInstallConfigDir", ((ProductVersion)cmbTipoInstalacao.SelectedItem).InstallConfigPath);
             }
             else
             {

@@ -27,7 +27,7 @@ namespace CalriRa.Core
 
             foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
             {
-                string copy = Path.Combine(target, file.Substring(source.Length));
+                string copy = Path.Combine(target, file.Substring(source.Length).TrimStart('\\', '/'));
                 Directory.CreateDirectory(Path.GetDirectoryName(copy));
                 File.Copy(file, copy, true);
             }

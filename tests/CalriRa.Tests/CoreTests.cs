@@ -33,9 +33,7 @@ namespace CalriRa.Tests
         public void ConnectivityNeedsTheDeploymentCenterAndAWorkingProxy()
         {
             XElement modules;
-            // Served on this machine's network address: requests to a loopback address never go through a proxy.
-            string host = Dns.GetHostAddresses(Environment.MachineName).First(a => a.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(a)).ToString();
-            using (var server = new DeploymentCenterServer(host))
+            using (var server = new DeploymentCenterServer(TestEnvironment.NetworkAddress()))
             {
                 modules = TestEnvironment.ModulesConfig("/tmp", server.Address);
                 Assert.True(HttpHelper.CheckConnectivity(modules));

@@ -11,9 +11,9 @@ namespace CalriRa.Tests
 {
     public class PluginTests
     {
-        private static readonly string ConnectionFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "DRAROTRO", "V900", "Starter", "Default.xml");
+        internal static readonly string ConnectionFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "DRAROTRO", "V900", "Starter", "Default.xml");
 
-        private static void InstallSgs900(string instance, bool posto)
+        internal static void InstallSgs900(string instance, bool posto)
         {
             using (RegistryKey erp = Registry.LocalMachine.CreateSubKey(@"Software\DRAROTRO\SGS900\" + instance + @"\ERP"))
             {
@@ -28,6 +28,13 @@ namespace CalriRa.Tests
             }
         }
 
+        internal static void WriteConnectionFile()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(ConnectionFile));
+            new XElement("prisecle", new XAttribute("server", @"SRV\ERP9"), new XAttribute("user", "sa"),
+                         new XAttribute("password", "pw9"), new XAttribute("database", "PRIEMPRE")).Save(ConnectionFile);
+        }
+
         [Theory]
         [InlineData(true, false, false, "1")]
         [InlineData(true, true, false, "2")]
@@ -38,9 +45,7 @@ namespace CalriRa.Tests
             TestEnvironment.CleanRegistry();
             if (withDefault) InstallSgs900("Default", posto);
             if (setupRede) InstallSgs900("SetupRede", false);
-            Directory.CreateDirectory(Path.GetDirectoryName(ConnectionFile));
-            new XElement("prisecle", new XAttribute("server", @"SRV\ERP9"), new XAttribute("user", "sa"),
-                         new XAttribute("password", "pw9"), new XAttribute("database", "PRIEMPRE")).Save(ConnectionFile);
+            WriteConnectionFile();
 
             ProductVersion version = Assert.Single(new ProductOperations().ProductPreviousVersions);
 

@@ -18,7 +18,10 @@ namespace CalriRa.Tests
 
         private static string FindRoot(string folder)
         {
-            return File.Exists(Path.Combine(folder, "CalriRa.slnx")) ? folder : FindRoot(Path.GetDirectoryName(folder.TrimEnd('/')));
+            for (var directory = new DirectoryInfo(folder); directory != null; directory = directory.Parent)
+                if (File.Exists(Path.Combine(directory.FullName, "CalriRa.slnx")))
+                    return directory.FullName;
+            return null;
         }
 
         public static void CleanRegistry()
@@ -54,6 +57,12 @@ namespace CalriRa.Tests
                 byte[] encrypted = Convert.FromBase64String(base64);
                 return Encoding.UTF8.GetString(rijndael.CreateDecryptor().TransformFinalBlock(encrypted, 0, encrypted.Length));
             }
+        }
+
+        /// <summary>This machine's network (not loopback) address: requests to a loopback address never go through a proxy.</summary>
+        public static string NetworkAddress()
+        {
+            return Dns.GetHostAddresses(Environment.MachineName).First(a => a.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(a)).ToString();
         }
 
         public static int FreePort()

@@ -2,7 +2,8 @@
  * Stand-in for the Windows network API (Netapi32.dll), built as libNetapi32.so: only NetShareAdd,
  * level 2. It shares nothing; it records each share (name and folder) in netshares.txt beside this
  * library and answers as Windows does: NERR_DuplicateShare for a name already shared (names compared
- * without case), NERR_UnknownDevDir for a folder that does not exist.
+ * without case), NERR_UnknownDevDir for a folder that does not exist (backslashes in the folder are
+ * read as slashes, as MONO_IOMAP does for the managed code).
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
@@ -68,6 +69,8 @@ int NetShareAdd(const WCHAR *servername, uint32_t level, const uint8_t *buf, uin
 
     to_utf8(share->shi2_netname, name, sizeof name);
     to_utf8(share->shi2_path, folder, sizeof folder);
+    for (char *c = folder; *c; c++)
+        if (*c == '\\') *c = '/';
     if (stat(folder, &st) != 0 || !S_ISDIR(st.st_mode)) return NERR_UnknownDevDir;
 
     shares_file(file, sizeof file);

@@ -67,10 +67,7 @@ namespace CalriRa.Tests
             XElement modules = TestEnvironment.ModulesConfig(install, "http://127.0.0.1:1/");
             string keyDisk = modules.Attribute("keyDisk").Value;
             configFolder = Path.Combine(install, keyDisk, "Config", "EVO");
-            Directory.CreateDirectory(configFolder);
-            Directory.CreateDirectory(Path.Combine(install, keyDisk, "Apl"));
-            File.Copy(Path.Combine(TestEnvironment.RepositoryRoot, "stubs", "Drarotro.Platform.CoreServices100", "bin", "Debug", "net48", "Drarotro.Platform.CoreServices100.dll"),
-                      Path.Combine(install, keyDisk, "Apl", "Drarotro.Platform.CoreServices100.dll"));
+            TestEnvironment.ExtractErpPackage(install);
             modules.SetAttributeValue("userSQLServerName", @".\PRIEXPRESS100");
             modules.SetAttributeValue("userSQLServerLogin", "sa");
             modules.SetAttributeValue("userSQLServerPassword", "<SA_PASSWORD>");

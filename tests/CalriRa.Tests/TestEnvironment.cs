@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -45,6 +46,12 @@ namespace CalriRa.Tests
             modules.SetAttributeValue("userInstallPath", installPath);
             modules.SetAttributeValue("deploymentCenter", deploymentCenter);
             return modules;
+        }
+
+        /// <summary>Installs the Deployment Center stand-in's ERP package (Apl with CoreServices100, Config\EVO) into installPath\ERP100.</summary>
+        public static void ExtractErpPackage(string installPath)
+        {
+            ZipFile.ExtractToDirectory(Path.Combine(RepositoryRoot, "stubs", "DeploymentCenter", "Erp100.zip"), Path.Combine(installPath, "ERP100"));
         }
 
         /// <summary>Decrypts what the CoreServices100 stand-in's RijndaelEncryptor wrote.</summary>

@@ -326,10 +326,7 @@ namespace CalriRa.Tests
         public static void Finish(string[] a)
         {
             string install = a[2];
-            Directory.CreateDirectory(Path.Combine(install, "ERP100", "Config", "EVO"));
-            Directory.CreateDirectory(Path.Combine(install, "ERP100", "Apl"));
-            File.Copy(Path.Combine(TestEnvironment.RepositoryRoot, "stubs", "Drarotro.Platform.CoreServices100", "bin", "Debug", "net48", "Drarotro.Platform.CoreServices100.dll"),
-                      Path.Combine(install, "ERP100", "Apl", "Drarotro.Platform.CoreServices100.dll"));
+            TestEnvironment.ExtractErpPackage(install);
 
             var wizard = new WizardRun(a[0]);
             wizard.WaitChecked();

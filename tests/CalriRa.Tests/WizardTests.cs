@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Xml.Linq;
+using CalriRa.Core.DeploymentCenter;
+using CalriRa.Core.Managers;
 using Xunit;
 
 namespace CalriRa.Tests
@@ -77,10 +80,14 @@ namespace CalriRa.Tests
         public void AWorkstationInstallsFromTheCopiedSetupAndReportsFailuresAndReboots()
         {
             string install = TestEnvironment.NewFolder();
-            string dcc = Path.Combine(install, "ERP100", "DCC");
-            Directory.CreateDirectory(dcc);
-            foreach (string file in new[] { "products.xml", "Erp100.zip", "SqlExpress.zip" })
-                File.Copy(Path.Combine(TestEnvironment.RepositoryRoot, "stubs", "DeploymentCenter", file), Path.Combine(dcc, file));
+            using (var server = new DeploymentCenterServer())
+            {
+                // The server's DCC, as its download step fills it for the edition chosen there (1).
+                XElement catalogue = XElement.Load(Path.Combine(server.Folder, "products.xml"));
+                catalogue.Element("product").SetAttributeValue("edition", "1");
+                foreach (DeploymentCenterProduct product in DeploymentCenterProduct.ReadCatalogue(catalogue, 1))
+                    new DownloadManager().Download(TestEnvironment.ModulesConfig(install, server.Address), product, Path.Combine(install, "ERP100", "DCC"));
+            }
             CalriRa.Core.InstallationHelper.CopyCalriRa(Path.Combine(install, "ERP100"), "CalriRaErp100");
 
             Run(nameof(WizardScenarios.Workstation), null, Path.Combine(install, "ERP100", "CalriRaErp100"));

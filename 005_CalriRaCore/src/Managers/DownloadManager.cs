@@ -14,7 +14,8 @@ namespace CalriRa.Core.Managers
 
         /// <summary>
         /// Fetches the product's package from the Deployment Center into dcPath, and puts the product
-        /// into the catalogue (products.xml) of what dcPath holds.
+        /// into the catalogue (products.xml) of what dcPath holds, without its edition: a workstation
+        /// installs all that its server's DCC holds.
         /// </summary>
         public void Download(XElement modulesConfig, DeploymentCenterProduct product, string dcPath)
         {
@@ -27,7 +28,9 @@ namespace CalriRa.Core.Managers
             string catalogueFile = Path.Combine(dcPath, "products.xml");
             XElement catalogue = File.Exists(catalogueFile) ? XElement.Load(catalogueFile) : new XElement("products");
             catalogue.Elements("product").Where(p => (string)p.Attribute("name") == product.Name).Remove();
-            catalogue.Add(product.Element);
+            XElement entry = new XElement(product.Element);
+            entry.Attribute("edition")?.Remove();
+            catalogue.Add(entry);
             catalogue.Save(catalogueFile);
         }
     }

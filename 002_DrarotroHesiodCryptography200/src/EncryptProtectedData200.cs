@@ -12,7 +12,7 @@ namespace Drarotro.Hesiod.Cryptography200
     [ClassInterface(ClassInterfaceType.None)]
     [ComSourceInterfaces(typeof(IEncryptProtectedData200))]
     [ComVisible(true)]
-    public class EncryptProtectedData200
+    public class EncryptProtectedData200 : IEncryptProtectedData200
     {
         /// <summary>
         /// Path relative to HKLM, shared with the reading service.
@@ -52,18 +52,18 @@ namespace Drarotro.Hesiod.Cryptography200
             // Store array in registry key
             Microsoft.Win32.RegistryKey key;
 
-            // The key must already exist under HKLM and the caller needs write access; OpenSubKey
-            // returns null for a missing key, so nothing is written.
-            key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(svcPath, true);
+            // The key under HKLM is created when missing; the caller needs write access.
+            key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(svcPath);
             key.SetValue("SVC_User", encryptedUser, Microsoft.Win32.RegistryValueKind.Binary);
             key.SetValue("SVC_Password", encryptedPassword, Microsoft.Win32.RegistryValueKind.Binary);
             key.SetValue("SVC_Domain", encryptedDomain, Microsoft.Win32.RegistryValueKind.Binary);
+            key.Close();
         }
     }
 
     [Guid("58795257-7B4B-40D6-9262-124E3471B768")]
     [ComVisible(true)]
-    internal interface IEncryptProtectedData200
+    public interface IEncryptProtectedData200
     {
         [ComVisible(true)]
         void SaveEncryptedUser(string Domain, string User, string Password);

@@ -17,7 +17,8 @@ namespace CalriRa.Tests
         [Fact]
         public void SaveEncryptedUserStoresEachValueEncryptedUnderDrarotro()
         {
-            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DRAROTRO").Close();
+            // The first save finds no key; the second writes over the values of the first.
+            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\DRAROTRO", false);
 
             new EncryptProtectedData200().SaveEncryptedUser("ACME", "svc-erp", "S3cret!");
 

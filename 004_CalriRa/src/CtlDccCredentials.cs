@@ -66,7 +66,7 @@ namespace CalriRa
                 {
                     Impersonation.TestRemoteLoginGivenUser(txtDominio.Text.Split('\\')[0], 
                                                            txtDominio.Text.Split('\\')[1], 
-                                                           txtPassword.Text);       
+                                                           txtPassword.Text.Equals(passwordMask, StringComparison.OrdinalIgnoreCase) ? savedPassword : txtPassword.Text);       
                 }
                 catch(Exception ex)
                 {
@@ -154,7 +154,8 @@ namespace CalriRa
 
         private void T_Tick(object sender, EventArgs e)
         {
-            t.Stop();
+            // The timer of an earlier entry stops itself too.
+            ((Timer)sender).Stop();
 
             lblWarning.Visible = false;
         }

@@ -279,7 +279,7 @@ namespace CalriRa
         {
             // The working directory is the folder of the program path after [TARGETDIR]
             // substitution; shell execution is off, so FileName must name an executable rather
-            // than a document.
+            // than a document. Its output is not redirected: nothing here would read it.
             var process = new Process
             {
                 StartInfo =
@@ -287,8 +287,8 @@ namespace CalriRa
                     FileName = applicationName,
                     ErrorDialog = true,
                     UseShellExecute = false,
-                    RedirectStandardOutput = true,
-                    RedirectStandardError = true,
+                    RedirectStandardOutput = false,
+                    RedirectStandardError = false,
                     WorkingDirectory = Path.GetDirectoryName(applicationName),
                     Arguments = parameter
                 }

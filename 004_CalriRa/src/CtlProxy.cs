@@ -82,8 +82,8 @@ namespace CalriRa
 
             AdjustWarningVisibility();
 
-            // A new timer is created on every entry while the earlier one stays subscribed, so
-            // T_Tick can be wired to several timers.
+            // A new timer is created on every entry; an earlier one still running stops at its
+            // next tick.
             t = new Timer();
             t.Interval = 1500;
             t.Tick += T_Tick;
@@ -112,7 +112,7 @@ namespace CalriRa
             StepConfigurations.Remove("proxyConfig_Port");
             StepConfigurations.Add("proxyConfig_Port", txtPort.Text);
             // When authentication is unticked, credentials stored by an earlier confirmation are
-            // left in place in both stores.
+            // removed from both stores.
             if(chkProxyAuthentication.Checked)
             {
                 StepConfigurations.Remove("proxyConfig_User");
@@ -121,6 +121,12 @@ namespace CalriRa
                 StepConfigurations.Add("proxyConfig_Domain", txtDominio.Text);
                 StepConfigurations.Remove("proxyConfig_Password");
                 StepConfigurations.Add("proxyConfig_Password", txtPassword.Text);
+            }
+            else
+            {
+                StepConfigurations.Remove("proxyConfig_User");
+                StepConfigurations.Remove("proxyConfig_Domain");
+                StepConfigurations.Remove("proxyConfig_Password");
             }
       
 
@@ -136,6 +142,12 @@ namespace CalriRa
                 ModulesConfig.SetAttributeValue("proxyConfig_Domain", txtDominio.Text);
                 ModulesConfig.SetAttributeValue("proxyConfig_Password", txtPassword.Text);               
             } 
+            else
+            {
+                ModulesConfig.SetAttributeValue("proxyConfig_User", null);
+                ModulesConfig.SetAttributeValue("proxyConfig_Domain", null);
+                ModulesConfig.SetAttributeValue("proxyConfig_Password", null);
+            }
         }
         #endregion
 
@@ -172,7 +184,7 @@ namespace CalriRa
       
         private void T_Tick(object sender, EventArgs e)
         {
-            t.Stop();
+            ((Timer)sender).Stop();
             this.lblWarning.Visible = false;
         }
 

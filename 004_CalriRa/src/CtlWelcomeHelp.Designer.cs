@@ -46,7 +46,7 @@ namespace CalriRa
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.Transparent;
             this.Controls.Add(this.rtbLicense);
-            this.Name = "CtlEula";
+            this.Name = "CtlWelcomeHelp";
             this.ResumeLayout(false);
         }
 

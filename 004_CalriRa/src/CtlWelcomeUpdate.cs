@@ -184,14 +184,27 @@ namespace CalriRa
                     }));
                 }
 
-                // Runs on both paths so the loading circle always stops; VerifyProceed treats a
-                // visible circle as still busy.
+                // Runs on both paths so the loading circle always stops; StopLoadingCircle then
+                // calls VerifyProceed, which may enable Next.
                 BeginInvoke((MethodInvoker)(() =>
                 {
                     StopLoadingCircle();
                     lblDisclaimer.Left = lnkFAQ.Left;
                 }));
-            });
+            }).ContinueWith(b =>
+            {
+                // A failed self-update check or update search is logged and shown, and leaves the
+                // step as without connectivity.
+                noConnectivity = true;
+                Log.LogError("Update search failed: " + b.Exception.InnerException.Message);
+                BeginInvoke((MethodInvoker)(() =>
+                {
+                    lblUpdateStatus.Text = b.Exception.InnerException.Message;
+                    lnkProxyConfig.Visible = true;
+                    StopLoadingCircle();
+                    lblDisclaimer.Left = lnkFAQ.Left;
+                }));
+            }, TaskContinuationOptions.OnlyOnFaulted);
 
             
         }
@@ -245,8 +258,14 @@ namespace CalriRa
                 // The handler is attached only for the duration of SearchUpdates so status text
                 // from later searches does not reach this step.
                 DCManager.StatusUpdate += DcManager_StatusUpdate;
-                DCManager.SearchUpdates(ModulesConfig);
-                DCManager.StatusUpdate -= DcManager_StatusUpdate;
+                try
+                {
+                    DCManager.SearchUpdates(ModulesConfig);
+                }
+                finally
+                {
+                    DCManager.StatusUpdate -= DcManager_StatusUpdate;
+                }
 
                 dccPath = DCManager.DCPath;
 
@@ -295,12 +314,15 @@ namespace CalriRa
         {
             lcircleLoading.Active = true;
             lcircleLoading.Visible = true;
+            // Next waits while the circle turns, as VerifyProceed has it.
+            RaiseUpdateUIEvent(new WizardStepEventArgs(false, true, false));
         }
 
         private void StopLoadingCircle()
         {
             lcircleLoading.Active = false;
             lcircleLoading.Visible = false;
+            VerifyProceed();
         }
         #endregion
 

@@ -162,13 +162,25 @@ namespace CalriRa.Tests
 
         public static void Credentials(string[] a)
         {
-            EncryptionHelper.SetImpersonationCredentials("ACME", "svc", "stored");
+            EncryptionHelper.SetImpersonationCredentials("ACME", "installer", "Install#2026");
             var wizard = new WizardRun(a[0]);
             wizard.AcceptWelcome(a[2]);
-            Assert.Equal(new[] { "ACME\\svc", "**********" }, new[] { wizard.Text("txtDominio"), wizard.Text("txtPassword") });
+            Assert.Equal(new[] { "ACME\\installer", "**********" }, new[] { wizard.Text("txtDominio"), wizard.Text("txtPassword") });
             wizard.Next();
             Assert.True(wizard.On("download"));
             Assert.Null(wizard.Modules.Attribute("dccLogin"));
+            Dialogs.Pump(() => wizard.Form.NextButton.Enabled);
+            wizard.Form.Close();
+
+            // Only the user edited: the sign-in is tried with the stored password behind the mask.
+            TestEnvironment.CleanRegistry();
+            EncryptionHelper.SetImpersonationCredentials("ACME", "installer", "Install#2026");
+            wizard = new WizardRun(a[0]);
+            wizard.AcceptWelcome(a[2]);
+            wizard.Get<TextBox>("txtDominio").Text = "DRAROTRO\\installer";
+            wizard.Next();
+            Assert.True(wizard.On("download"));
+            Assert.Equal("Install#2026", (string)wizard.Modules.Attribute("dccPassword"));
             Dialogs.Pump(() => wizard.Form.NextButton.Enabled);
             wizard.Form.Close();
 
@@ -221,7 +233,16 @@ namespace CalriRa.Tests
             InstallationHelper.SetInstallationVariable(modules, "INST_TYPE", "Rede", true);
             InstalledVersions(modules, "10.0.0", "15.0.0");
 
+            // A catalogue that cannot be read ends the search with its error, and Next stays disabled.
+            File.Move(Path.Combine(a[1], "products.xml"), Path.Combine(a[1], "products.xml.away"));
             var wizard = new WizardRun(a[0]);
+            wizard.WaitChecked();
+            Assert.Contains("(404)", wizard.Text("lblUpdateStatus"));
+            Assert.False(wizard.Form.NextButton.Enabled);
+            wizard.Form.Close();
+            File.Move(Path.Combine(a[1], "products.xml.away"), Path.Combine(a[1], "products.xml"));
+
+            wizard = new WizardRun(a[0]);
             Assert.True(wizard.On("welcomeupdate"));
             wizard.WaitFor("finish");
             Assert.Equal(new[] { "There is nothing new to install", "There are no updates for the installed products.", "End" }, Finish(wizard));
@@ -236,9 +257,9 @@ namespace CalriRa.Tests
             catalogue.Save(Path.Combine(a[1], "products.xml"));
 
             wizard = new WizardRun(a[0]);
+            wizard.Get<CheckBox>("chkAcceptTerms").Checked = true;
             Dialogs.Pump(() => wizard.Text("lblUpdateStatus") == "New versions are available.");
             wizard.WaitChecked();
-            wizard.Get<CheckBox>("chkAcceptTerms").Checked = true;
             wizard.Next();
             wizard.InstallWith("DRAROTRO\\installer", "Install#2026");
             Assert.True(wizard.On("finish"));
@@ -274,9 +295,10 @@ namespace CalriRa.Tests
             EncryptionHelper.GetImpersionationCredentials(out string domain, out string login, out string password);
             Assert.Equal(new[] { "DRAROTRO", "installer", "Install#2026" }, new[] { domain, login, password });
 
-            File.Copy("/usr/bin/touch", Path.Combine(a[2], "touch"));
-            wizard.Modules.SetAttributeValue("executeAfterInstaller", "[TARGETDIR]/touch");
-            wizard.Modules.SetAttributeValue("executeAfterInstallerParameter", "installer-ran");
+            // A follow-up program that writes more than a pipe holds before it is done.
+            File.Copy("/bin/sh", Path.Combine(a[2], "sh"));
+            wizard.Modules.SetAttributeValue("executeAfterInstaller", "[TARGETDIR]/sh");
+            wizard.Modules.SetAttributeValue("executeAfterInstallerParameter", "-c \"seq 30000; touch installer-ran\"");
             wizard.Next();
             Assert.True(wizard.Form.IsDisposed);
             Dialogs.Pump(() => File.Exists(Path.Combine(a[2], "installer-ran")), 10000);

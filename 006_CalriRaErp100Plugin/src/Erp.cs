@@ -54,7 +54,7 @@ namespace CalriRa.Erp100Plugin
                             rkErpAdmInfo = rkSGSDefault.OpenSubKey(ADM_REGISTRY_KEY);
 
                             // NOTE: Indica que registry "normal" (default) tem POSTO
-                            if (rkErpAdmInfo.GetValue(POSTO_REGISTRY_KEY) != null)
+                            if (rkErpAdmInfo?.GetValue(POSTO_REGISTRY_KEY) != null)
                             {
                                 installType = 2; // NOTE: POS Store
                             }
@@ -86,16 +86,16 @@ namespace CalriRa.Erp100Plugin
                             {
                                 productVersions.Add(new ProductVersion
                                 {
-                                    Name = (string)rkErpInfo.GetValue(ERP_NAME_REGISTRY_KEY),
+                                    Name = (string)rkErpInfo?.GetValue(ERP_NAME_REGISTRY_KEY),
                                     Instance = DEFAULT_INSTANCE_KEY,
                                     InstallType = installType.ToString(),
-                                    Version = (string)rkErpInfo.GetValue(ERP_VERSION_REGISTRY_KEY),
+                                    Version = (string)rkErpInfo?.GetValue(ERP_VERSION_REGISTRY_KEY),
                                     ServerName = erpPrisecle != null ? erpPrisecle.Server : string.Empty,
                                     ServerUserName = erpPrisecle != null ? erpPrisecle.User : string.Empty,
                                     ServerUserPassword = erpPrisecle != null ? erpPrisecle.Password : string.Empty,
                                     DatabaseName = erpPrisecle != null ? erpPrisecle.Name : string.Empty,
                                     ProductKey = string.Empty,
-                                    InstallConfigPath = (string)rkErpAdmInfo.GetValue(PERCURSOCONFIG_REGISTRY_KEY)
+                                    InstallConfigPath = (string)rkErpAdmInfo?.GetValue(PERCURSOCONFIG_REGISTRY_KEY)
                                 });
                             }
                         }

@@ -124,6 +124,8 @@ namespace CalriRa.Erp100Plugin
             }
             catch
             {
+                // The caller logs the failure and reports the installation as not done.
+                throw;
             }
         }
     }

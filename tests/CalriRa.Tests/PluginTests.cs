@@ -61,6 +61,23 @@ namespace CalriRa.Tests
             Assert.Empty(new ProductOperations().ProductPreviousVersions);
         }
 
+        [Theory]
+        [InlineData(@"Default\ERP", "ERP 9")]
+        [InlineData(@"Default\ADM", null)]
+        [InlineData(@"SetupRede\ERP", "ERP 9")]
+        public void PreviousVersionsAreListedWhenTheErpOrAdmKeyIsMissing(string onlyKey, string name)
+        {
+            TestEnvironment.CleanRegistry();
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\DRAROTRO\SGS900\" + onlyKey))
+                key.SetValue("NOME", "ERP 9");
+            WriteConnectionFile();
+
+            ProductVersion version = Assert.Single(new ProductOperations().ProductPreviousVersions);
+
+            Assert.Equal(new[] { name, "1", @"SRV\ERP9" }, new[] { version.Name, version.InstallType, version.ServerName });
+            File.Delete(ConnectionFile);
+        }
+
         private static XElement InstalledServer(out string configFolder)
         {
             string install = TestEnvironment.NewFolder();

@@ -28,26 +28,31 @@ namespace CalriRa.Core.Helpers
 
             if (regKeyUtilizadorDominio != null)
             {
-                aticsImpersonationLogin = (byte[])regKeyUtilizadorDominio.GetValue(@"SVC_User");
-                aticsImpersonationDomain = (byte[])regKeyUtilizadorDominio.GetValue(@"SVC_Domain");
-                aticsImpersonationPassword = (byte[])regKeyUtilizadorDominio.GetValue(@"SVC_Password");
-
-                if (aticsImpersonationLogin != null && aticsImpersonationDomain != null && aticsImpersonationPassword != null)
+                try
                 {
-                    //Decryption of domain
-                    info = UnicodeEncoding.Unicode.GetString(ProtectedData.Unprotect(aticsImpersonationDomain, drarotroSecurity.aditionalEntropy, DataProtectionScope.LocalMachine));
-                    domain = info;
+                    aticsImpersonationLogin = (byte[])regKeyUtilizadorDominio.GetValue(@"SVC_User");
+                    aticsImpersonationDomain = (byte[])regKeyUtilizadorDominio.GetValue(@"SVC_Domain");
+                    aticsImpersonationPassword = (byte[])regKeyUtilizadorDominio.GetValue(@"SVC_Password");
 
-                    //Decryption of login
-                    info = UnicodeEncoding.Unicode.GetString(ProtectedData.Unprotect(aticsImpersonationLogin, drarotroSecurity.aditionalEntropy, DataProtectionScope.LocalMachine));
-                    login = info;
+                    if (aticsImpersonationLogin != null && aticsImpersonationDomain != null && aticsImpersonationPassword != null)
+                    {
+                        //Decryption of domain
+                        info = UnicodeEncoding.Unicode.GetString(ProtectedData.Unprotect(aticsImpersonationDomain, drarotroSecurity.aditionalEntropy, DataProtectionScope.LocalMachine));
+                        domain = info;
 
-                    //Decryption of Password
-                    info = UnicodeEncoding.Unicode.GetString(ProtectedData.Unprotect(aticsImpersonationPassword, drarotroSecurity.aditionalEntropy, DataProtectionScope.LocalMachine));
-                    password = info;
+                        //Decryption of login
+                        info = UnicodeEncoding.Unicode.GetString(ProtectedData.Unprotect(aticsImpersonationLogin, drarotroSecurity.aditionalEntropy, DataProtectionScope.LocalMachine));
+                        login = info;
+
+                        //Decryption of Password
+                        info = UnicodeEncoding.Unicode.GetString(ProtectedData.Unprotect(aticsImpersonationPassword, drarotroSecurity.aditionalEntropy, DataProtectionScope.LocalMachine));
+                        password = info;
+                    }
                 }
-
-                regKeyUtilizadorDominio.Close();
+                finally
+                {
+                    regKeyUtilizadorDominio.Close();
+                }
             }
 
 

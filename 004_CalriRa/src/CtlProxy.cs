@@ -113,20 +113,14 @@ namespace CalriRa
             StepConfigurations.Add("proxyConfig_Port", txtPort.Text);
             // When authentication is unticked, credentials stored by an earlier confirmation are
             // removed from both stores.
+            StepConfigurations.Remove("proxyConfig_User");
+            StepConfigurations.Remove("proxyConfig_Domain");
+            StepConfigurations.Remove("proxyConfig_Password");
             if(chkProxyAuthentication.Checked)
             {
-                StepConfigurations.Remove("proxyConfig_User");
                 StepConfigurations.Add("proxyConfig_User", txtUser.Text);
-                StepConfigurations.Remove("proxyConfig_Domain");
                 StepConfigurations.Add("proxyConfig_Domain", txtDominio.Text);
-                StepConfigurations.Remove("proxyConfig_Password");
                 StepConfigurations.Add("proxyConfig_Password", txtPassword.Text);
-            }
-            else
-            {
-                StepConfigurations.Remove("proxyConfig_User");
-                StepConfigurations.Remove("proxyConfig_Domain");
-                StepConfigurations.Remove("proxyConfig_Password");
             }
       
 

@@ -42,7 +42,7 @@ namespace CalriRa.Tests
         /// <summary>The modules configuration of the shipped CalriRa.exe.config, installing into installPath.</summary>
         public static XElement ModulesConfig(string installPath, string deploymentCenter)
         {
-            XElement modules = XDocument.Load(Path.Combine(RepositoryRoot, "004_CalriRa", "App.config")).Descendants("modules").Single();
+            XElement modules = XDocument.Load(Path.Combine(RepositoryRoot, "CalriRa", "App.config")).Descendants("modules").Single();
             modules.SetAttributeValue("userInstallPath", installPath);
             modules.SetAttributeValue("deploymentCenter", deploymentCenter);
             return modules;

@@ -90,7 +90,7 @@ namespace CalriRa
             lblIntroCredentials.Font = new System.Drawing.Font(BrandingConfig.BaseElementsFontName, BrandingConfig.BaseElementsFontSize, System.Drawing.FontStyle.Bold);
             lblIntroCredentials.ForeColor = BrandingConfig.BaseElementsFontColor;
 
-            EncryptionHelper.GetImpersionationCredentials(out dccDomain, out dccLogin, out dccPassword);
+            EncryptionHelper.GetImpersonationCredentials(out dccDomain, out dccLogin, out dccPassword);
 
             if(!string.IsNullOrEmpty(dccDomain)
                && !string.IsNullOrEmpty(dccLogin)

@@ -20,11 +20,11 @@ namespace CalriRa.Tests
         public void ServiceCredentialsReadBackAsTheyWereSet()
         {
             TestEnvironment.CleanRegistry();
-            EncryptionHelper.GetImpersionationCredentials(out string domain, out string login, out string password);
+            EncryptionHelper.GetImpersonationCredentials(out string domain, out string login, out string password);
             Assert.Equal(new[] { "", "", "" }, new[] { domain, login, password });
 
             EncryptionHelper.SetImpersonationCredentials("ACME", "svc-erp", "S3cret!");
-            EncryptionHelper.GetImpersionationCredentials(out domain, out login, out password);
+            EncryptionHelper.GetImpersonationCredentials(out domain, out login, out password);
 
             Assert.Equal(new[] { "ACME", "svc-erp", "S3cret!" }, new[] { domain, login, password });
         }

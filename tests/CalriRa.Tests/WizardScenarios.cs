@@ -292,7 +292,7 @@ namespace CalriRa.Tests
             Assert.Contains("serverName=\".\\PRIEXPRESS100\"", TestEnvironment.Decrypt(connection, CalriRa.Security.EncryptionHelper.rijndaelEncryptorKey, CalriRa.Security.EncryptionHelper.rijndaelEncryptorIV));
             Assert.Equal(new[] { a[2], "Rede", "0" }, new[] { InstallationHelper.GetWindowsServiceVariable("SYSTEMINSTALLDIR"),
                 InstallationHelper.GetInstallationVariable(wizard.Modules, "INST_TYPE", true, ""), InstallationHelper.GetInstallationVariable(wizard.Modules, Constants.CalriRaOption, false, "") });
-            EncryptionHelper.GetImpersionationCredentials(out string domain, out string login, out string password);
+            EncryptionHelper.GetImpersonationCredentials(out string domain, out string login, out string password);
             Assert.Equal(new[] { "DRAROTRO", "installer", "Install#2026" }, new[] { domain, login, password });
 
             // A follow-up program that writes more than a pipe holds before it is done.

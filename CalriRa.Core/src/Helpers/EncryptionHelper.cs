@@ -12,7 +12,7 @@ namespace CalriRa.Core.Helpers
         /// <summary>
         /// To get from Registry the ImpersonateUser to enable the service to give rights to DataBase
         /// </summary>
-        internal static void GetImpersionationCredentials(out string domain, out string login, out string password)
+        internal static void GetImpersonationCredentials(out string domain, out string login, out string password)
         {
             RegistryKey regKeyUtilizadorDominio = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DRAROTRO", false);
 
@@ -20,33 +20,28 @@ namespace CalriRa.Core.Helpers
             login = string.Empty;
             password = string.Empty;
 
-            byte[] aticsImpersonationLogin = null;
-            byte[] aticsImpersonationDomain = null;
-            byte[] aticsImpersonationPassword = null;
-
-            string info;
+            byte[] encryptedLogin = null;
+            byte[] encryptedDomain = null;
+            byte[] encryptedPassword = null;
 
             if (regKeyUtilizadorDominio != null)
             {
                 try
                 {
-                    aticsImpersonationLogin = (byte[])regKeyUtilizadorDominio.GetValue(@"SVC_User");
-                    aticsImpersonationDomain = (byte[])regKeyUtilizadorDominio.GetValue(@"SVC_Domain");
-                    aticsImpersonationPassword = (byte[])regKeyUtilizadorDominio.GetValue(@"SVC_Password");
+                    encryptedLogin = (byte[])regKeyUtilizadorDominio.GetValue(@"SVC_User");
+                    encryptedDomain = (byte[])regKeyUtilizadorDominio.GetValue(@"SVC_Domain");
+                    encryptedPassword = (byte[])regKeyUtilizadorDominio.GetValue(@"SVC_Password");
 
-                    if (aticsImpersonationLogin != null && aticsImpersonationDomain != null && aticsImpersonationPassword != null)
+                    if (encryptedLogin != null && encryptedDomain != null && encryptedPassword != null)
                     {
                         //Decryption of domain
-                        info = UnicodeEncoding.Unicode.GetString(ProtectedData.Unprotect(aticsImpersonationDomain, drarotroSecurity.aditionalEntropy, DataProtectionScope.LocalMachine));
-                        domain = info;
+                        domain = UnicodeEncoding.Unicode.GetString(ProtectedData.Unprotect(encryptedDomain, drarotroSecurity.aditionalEntropy, DataProtectionScope.LocalMachine));
 
                         //Decryption of login
-                        info = UnicodeEncoding.Unicode.GetString(ProtectedData.Unprotect(aticsImpersonationLogin, drarotroSecurity.aditionalEntropy, DataProtectionScope.LocalMachine));
-                        login = info;
+                        login = UnicodeEncoding.Unicode.GetString(ProtectedData.Unprotect(encryptedLogin, drarotroSecurity.aditionalEntropy, DataProtectionScope.LocalMachine));
 
                         //Decryption of Password
-                        info = UnicodeEncoding.Unicode.GetString(ProtectedData.Unprotect(aticsImpersonationPassword, drarotroSecurity.aditionalEntropy, DataProtectionScope.LocalMachine));
-                        password = info;
+                        password = UnicodeEncoding.Unicode.GetString(ProtectedData.Unprotect(encryptedPassword, drarotroSecurity.aditionalEntropy, DataProtectionScope.LocalMachine));
                     }
                 }
                 finally

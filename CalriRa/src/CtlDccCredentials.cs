@@ -12,7 +12,7 @@ namespace CalriRa
     public class CtlDccCredentials : BaseWizardStep
     {
         #region ctor
-        private Timer t;
+        private Timer warningTimer;
         public CtlDccCredentials()
         {
             InitializeComponent();
@@ -98,7 +98,6 @@ namespace CalriRa
             {
                 savedPassword = dccPassword;
                 txtDominio.Text = dccDomain + "\\" + dccLogin;
-                txtPassword.Text = dccPassword;
                 // Only the mask stays in the box; the real password is kept in savedPassword.
                 txtPassword.Text = passwordMask;
             }
@@ -110,10 +109,10 @@ namespace CalriRa
 
             // A new timer is made on each entry; it hides the warning 4 seconds after ShowWarning
             // starts it.
-            t = new Timer();
-            t.Interval = 4000;
-            t.Tick += T_Tick;
-            t.Stop();
+            warningTimer = new Timer();
+            warningTimer.Interval = 4000;
+            warningTimer.Tick += WarningTimer_Tick;
+            warningTimer.Stop();
 
             // Reset after preloading so only user edits make the step dirty.
             uiDirty = false;
@@ -141,9 +140,7 @@ namespace CalriRa
 
         public override bool IsStepNeeded()
         {
-            bool isStepNeeded = true;
-
-            return isStepNeeded;
+            return true;
         }
 
         public override bool CanRecedStep()
@@ -152,7 +149,7 @@ namespace CalriRa
         }
         #endregion
 
-        private void T_Tick(object sender, EventArgs e)
+        private void WarningTimer_Tick(object sender, EventArgs e)
         {
             // The timer of an earlier entry stops itself too.
             ((Timer)sender).Stop();
@@ -170,7 +167,7 @@ namespace CalriRa
             lblWarning.Text = warningText;
             lblWarning.Visible = true;
             // Start on a running timer does not restart the 4 second interval from now.
-            t.Start();
+            warningTimer.Start();
         }
 
         #region Designer generated code

@@ -13,7 +13,7 @@ namespace CalriRa
         /// Hides the validation warning 1.5 seconds after it is shown; it is created afresh on each
         /// EnterStep.
         /// </summary>
-        Timer t;
+        Timer warningTimer;
         #endregion
 
         #region Constructor/Destructor
@@ -62,7 +62,7 @@ namespace CalriRa
                     lblWarning.Visible = true;
                     // The warning reappears and the timer restarts on each failed attempt, so it
                     // stays up for 1.5 seconds after the last failed attempt.
-                    t.Start();
+                    warningTimer.Start();
                 }
                 else
                 {
@@ -80,14 +80,14 @@ namespace CalriRa
             lblWarning.Font = new Font(BrandingConfig.HighlightElementsFontName, BrandingConfig.BaseElementsFontSize, FontStyle.Bold);
             lblWarning.ForeColor = BrandingConfig.HighlightActiveBackColor;
 
-            AdjustWarningVisibility();
+            EnableCredentialFields();
 
             // A new timer is created on every entry; an earlier one still running stops at its
             // next tick.
-            t = new Timer();
-            t.Interval = 1500;
-            t.Tick += T_Tick;
-            t.Stop();
+            warningTimer = new Timer();
+            warningTimer.Interval = 1500;
+            warningTimer.Tick += WarningTimer_Tick;
+            warningTimer.Stop();
 
             // Update UI Event
             RaiseUpdateUIEvent(new WizardStepEventArgs(true, true, true, true));
@@ -176,13 +176,13 @@ namespace CalriRa
         }
 
       
-        private void T_Tick(object sender, EventArgs e)
+        private void WarningTimer_Tick(object sender, EventArgs e)
         {
             ((Timer)sender).Stop();
             this.lblWarning.Visible = false;
         }
 
-        private void AdjustWarningVisibility()
+        private void EnableCredentialFields()
         {            
             // Keeps the credential fields editable only while authentication is ticked.
             lblDominio.Enabled = chkProxyAuthentication.Checked;
@@ -195,7 +195,7 @@ namespace CalriRa
 
         private void ChkProxyAuthentication_CheckedChanged(object sender, EventArgs e)
         {
-            AdjustWarningVisibility();
+            EnableCredentialFields();
         }
     }
 }

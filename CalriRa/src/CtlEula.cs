@@ -29,8 +29,8 @@ namespace CalriRa
         {
             // Loads the licence text file named by the RES_Eula resource from the executable's
             // folder; a missing file makes LoadFile throw.
-            String strLicMsg = DynamicResourcesConfig.GetResource("RES_Eula");
-            rtbLicense.LoadFile(Path.GetDirectoryName(Application.ExecutablePath) + "\\\\" + strLicMsg);
+            String licenseFileName = DynamicResourcesConfig.GetResource("RES_Eula");
+            rtbLicense.LoadFile(Path.GetDirectoryName(Application.ExecutablePath) + "\\\\" + licenseFileName);
             // Restyles the whole document with the branding font and colour, then clears the
             // selection so no text appears highlighted.
             rtbLicense.SelectAll();

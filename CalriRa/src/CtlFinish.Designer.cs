@@ -62,7 +62,7 @@ namespace CalriRa
             this.lnkLog.LinkColor = System.Drawing.Color.FromArgb(0, 0, 250);
             this.lnkLog.Name = "lnkLog";
             this.lnkLog.TabStop = true;
-            this.lnkLog.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.LinkLabel1_LinkClicked);
+            this.lnkLog.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.LnkLog_LinkClicked);
             // 
             // grdInstallEvents
             // 

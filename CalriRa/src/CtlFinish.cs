@@ -378,7 +378,7 @@ namespace CalriRa
             }
         }
 
-        private void LinkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void LnkLog_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             // The log opens in Notepad from the application folder; unlike the help links this
             // call has no exception handling.

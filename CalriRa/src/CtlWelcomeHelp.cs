@@ -29,10 +29,10 @@ namespace CalriRa
         {
             // The resource value is a file name resolved next to the executable; a missing file
             // makes LoadFile throw.
-            String strLicMsg = DynamicResourcesConfig.GetResource("RES_WelcomeHelp");
+            String helpFileName = DynamicResourcesConfig.GetResource("RES_WelcomeHelp");
             // The separator written here is two backslashes, and Windows path handling accepts the
             // doubled separator.
-            rtbLicense.LoadFile(Path.GetDirectoryName(Application.ExecutablePath) + "\\\\" + strLicMsg);
+            rtbLicense.LoadFile(Path.GetDirectoryName(Application.ExecutablePath) + "\\\\" + helpFileName);
             rtbLicense.SelectAll();
             // Selecting everything and then resetting the selection applies the branding font and
             // colour to the whole loaded document, whatever formatting it had.

@@ -144,7 +144,7 @@ namespace CalriRa
         {
             // Shown only when userInstallType parses to 0; a value that is not a number throws
             // instead of hiding the step.
-            return (int.Parse(ModulesConfig.Attribute("userInstallType").Value, CultureInfo.InvariantCulture) == 0);
+            return (int.Parse(ModulesConfig.Attribute("userInstallType").Value, CultureInfo.InvariantCulture) == Constants.InstallRede);
         }
 
         public override bool CanRecedStep()

@@ -163,8 +163,8 @@ namespace CalriRa
                 {
                     if (DccManager.IsServer)
                     {
-                        cmbTipoInstalacao.Items.Add((Resources.RES_ServerInstall));
-                        cmbTipoInstalacao.Items.Add((Resources.RES_WorkstationInstall));
+                        cmbTipoInstalacao.Items.Add(Resources.RES_ServerInstall);
+                        cmbTipoInstalacao.Items.Add(Resources.RES_WorkstationInstall);
 
                         // A stored "userInstallType" from an earlier visit wins over
                         // "defaultInstallation". Both are parsed as list indexes, so only 0
@@ -194,7 +194,7 @@ namespace CalriRa
                     {
                         // Without a server there is only one option. The combo is locked and the
                         // SQL and licence controls are hidden.
-                        cmbTipoInstalacao.Items.Add((Resources.RES_Workstation));
+                        cmbTipoInstalacao.Items.Add(Resources.RES_Workstation);
                         cmbTipoInstalacao.SelectedIndex = 0;
                         cmbTipoInstalacao.Enabled = false;
                         lnkAdvancedConfigurations.Visible = false;
@@ -207,9 +207,9 @@ namespace CalriRa
 
                 if (cmbProductLicence.Items.Count == 0)
                 {
-                    cmbProductLicence.Items.Add((Resources.RES_EvolutionEssentials));
-                    cmbProductLicence.Items.Add((Resources.RES_EvolutionStandard));
-                    cmbProductLicence.Items.Add((Resources.RES_EvolutionPlus));
+                    cmbProductLicence.Items.Add(Resources.RES_EvolutionEssentials);
+                    cmbProductLicence.Items.Add(Resources.RES_EvolutionStandard);
+                    cmbProductLicence.Items.Add(Resources.RES_EvolutionPlus);
 
                     cmbProductLicence.SelectedIndex = 0;
                 }
@@ -239,7 +239,7 @@ namespace CalriRa
         /// </summary>
         private void CheckForNewSetupVersions()
         {
-            using (SetupAutoUpdateManager setupAutoUpgradeManager = new SetupAutoUpdateManager(Log, ModulesConfig, BrandingConfig.PackageName, UpdateMode))
+            using (SetupAutoUpdateManager setupAutoUpdateManager = new SetupAutoUpdateManager(Log, ModulesConfig, BrandingConfig.PackageName, UpdateMode))
             {
                 this.BeginInvoke(new MethodInvoker(() =>
                 {
@@ -247,7 +247,7 @@ namespace CalriRa
                     lblDisclaimer.Text = Resources.RES_SearchSetupUpdates;
                 }));
 
-                if (setupAutoUpgradeManager.CheckForNewSetupVersion())
+                if (setupAutoUpdateManager.CheckForNewSetupVersion())
                 {
                     this.BeginInvoke(new MethodInvoker(() =>
                     {
@@ -258,7 +258,7 @@ namespace CalriRa
                     // The pause keeps the "new version found" message on screen before the update
                     // starts.
                     Thread.Sleep(2000);
-                    if (setupAutoUpgradeManager.ExecuteSetupAutoUpdate())
+                    if (setupAutoUpdateManager.ExecuteSetupAutoUpdate())
                     {
                         this.BeginInvoke(new MethodInvoker(() =>
                         {
@@ -299,7 +299,7 @@ namespace CalriRa
 
                 // The server combo index (0 server, 1 workstation) is stored as the type. A
                 // machine that is not a server always stores 2.
-                ModulesConfig.SetAttributeValue("userInstallType", DccManager.IsServer ? cmbTipoInstalacao.SelectedIndex : 2);
+                ModulesConfig.SetAttributeValue("userInstallType", DccManager.IsServer ? cmbTipoInstalacao.SelectedIndex : Constants.InstallPosto);
             }
             ModulesConfig.SetAttributeValue("userInstallPath", txtPastaInstalacao.Text);
         }
@@ -424,8 +424,6 @@ namespace CalriRa
             {
                 txtPastaInstalacao.Text = fsd.FileName;
             }
-
-            fsd = null;
         }
 
         private void TxtInstallFolder_KeyPress(object sender, KeyPressEventArgs e)

@@ -44,11 +44,9 @@ namespace CalriRa
 
         public override bool CanExitStep(bool forward)
         {
-            bool wizardStepEventArgs = true;
-
             VerifyProceed();
 
-            return wizardStepEventArgs;
+            return true;
         }
 
         public override void EnterStep()
@@ -109,7 +107,7 @@ namespace CalriRa
 
         public override string NextButtonText(string txtNextButton)
         {
-            return UpdateMode == true ? Res.RES_Update : Res.RES_Install;
+            return UpdateMode ? Res.RES_Update : Res.RES_Install;
         }
         #endregion
 
@@ -224,8 +222,7 @@ namespace CalriRa
                     lblUpdateStatus.Text = Res.RES_SearchSetupUpdates;
                 }));
 
-                bool isThereNewSetupVersion = setupAutoUpdateManager.CheckForNewSetupVersion();
-                if (isThereNewSetupVersion)
+                if (setupAutoUpdateManager.CheckForNewSetupVersion())
                 {
                     BeginInvoke((MethodInvoker)(() =>
                     {
@@ -277,7 +274,7 @@ namespace CalriRa
 
             // InstallType 0 is the network installation; the network search then uses the path and
             // product index chosen by the server search.
-            if (DCManager.InstallType == 0) // Instalação de tipo rede
+            if (DCManager.InstallType == Constants.InstallRede) // Instalação de tipo rede
             {
                 DccManager.SearchUpdates(ModulesConfig, dccPath, DCManager.ChosenProductIndex);
             }
@@ -299,13 +296,13 @@ namespace CalriRa
 
             if (DccManager.IsServer)
             {
-                if (InstallationHelper.GetInstallationVariable(ModulesConfig, "INST_TYPE", true, string.Empty).Equals("Rede", StringComparison.OrdinalIgnoreCase))
-                    ModulesConfig.SetAttributeValue("userInstallType", 0);
+                if (InstallationHelper.GetInstallationVariable(ModulesConfig, "INST_TYPE", true, string.Empty).Equals(Constants.Rede, StringComparison.OrdinalIgnoreCase))
+                    ModulesConfig.SetAttributeValue("userInstallType", Constants.InstallRede);
                 else
-                    ModulesConfig.SetAttributeValue("userInstallType", 1);
+                    ModulesConfig.SetAttributeValue("userInstallType", Constants.InstallMonoposto);
             }
             else
-                ModulesConfig.SetAttributeValue("userInstallType", 2);
+                ModulesConfig.SetAttributeValue("userInstallType", Constants.InstallPosto);
 
             ModulesConfig.SetAttributeValue("userInstallPath", installationPath);
         }

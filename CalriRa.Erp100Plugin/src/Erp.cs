@@ -42,7 +42,7 @@ namespace CalriRa.Erp100Plugin
                     RegistryKey rkSGSDefault = rkSGS.OpenSubKey(DEFAULT_INSTANCE_KEY);
                     RegistryKey rkSGSSetupRede = rkSGS.OpenSubKey(SETUPREDE_REGISTRY_KEY);
 
-                    int installType = 1; // NOTE: Standalone
+                    int installType = Constants.InstallMonoposto; // NOTE: Standalone
 
                     if (rkSGSDefault != null || rkSGSSetupRede != null)
                     {
@@ -56,7 +56,7 @@ namespace CalriRa.Erp100Plugin
                             // NOTE: Indica que registry "normal" (default) tem POSTO
                             if (rkErpAdmInfo?.GetValue(POSTO_REGISTRY_KEY) != null)
                             {
-                                installType = 2; // NOTE: POS Store
+                                installType = Constants.InstallPosto; // NOTE: POS Store
                             }
                         }
                         else
@@ -68,11 +68,11 @@ namespace CalriRa.Erp100Plugin
                         if (rkSGSDefault != null && rkSGSSetupRede != null ||
                             rkSGSDefault == null && rkSGSSetupRede != null)
                         {
-                            using (RegistryKey rkErpAdminInfoPosto = rkSGSSetupRede.OpenSubKey(ADM_REGISTRY_KEY))
+                            using (RegistryKey rkSetupRedeAdmInfo = rkSGSSetupRede.OpenSubKey(ADM_REGISTRY_KEY))
                             {
-                                if (rkErpAdminInfoPosto != null)
+                                if (rkSetupRedeAdmInfo != null)
                                 {
-                                    installType = 0; // NOTE: Server
+                                    installType = Constants.InstallRede; // NOTE: Server
                                 }
                             }
                         }
@@ -137,7 +137,7 @@ namespace CalriRa.Erp100Plugin
 
         private static string GetErpVersion(string platformKey)
         {
-            if (new string(platformKey.Where(c => char.IsDigit(c) == true).ToArray()) == ERP_PLATFORM_900)
+            if (new string(platformKey.Where(c => char.IsDigit(c)).ToArray()) == ERP_PLATFORM_900)
                 return ERP_PLATFORM_V900;
             return string.Empty;
         }

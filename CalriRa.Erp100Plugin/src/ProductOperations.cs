@@ -76,7 +76,7 @@ namespace CalriRa.Erp100Plugin
         private static void CreateTemporaryPrisecle(XElement modulesConfig)
         {
             XmlDocument tempPrisecleFile = new XmlDocument();
-            XmlElement root = (XmlElement)tempPrisecleFile.CreateElement("prisecle");
+            XmlElement root = tempPrisecleFile.CreateElement("prisecle");
             root.SetAttribute("serverName", modulesConfig.Attribute("userSQLServerName").Value);
             root.SetAttribute("serverLogin", modulesConfig.Attribute("userSQLServerLogin").Value);
             root.SetAttribute("serverPassword", modulesConfig.Attribute("userSQLServerPassword").Value);
@@ -107,8 +107,8 @@ namespace CalriRa.Erp100Plugin
                 string fileName = Path.Combine(userInstallPath, keyDisk, @"Apl\Drarotro.Platform.CoreServices100.dll");
                 if (File.Exists(fileName))
                 {
-                    Assembly prisecleTokenAssembl = Assembly.LoadFrom(fileName);
-                    dynamic rijndaelEncryptor = Activator.CreateInstance(prisecleTokenAssembl.GetType("Drarotro.Platform.CoreServices100.Cryptography.RijndaelEncryptor"));
+                    Assembly coreServicesAssembly = Assembly.LoadFrom(fileName);
+                    dynamic rijndaelEncryptor = Activator.CreateInstance(coreServicesAssembly.GetType("Drarotro.Platform.CoreServices100.Cryptography.RijndaelEncryptor"));
 
                     rijndaelEncryptor.IV = EncryptionHelper.rijndaelEncryptorIV;
                     rijndaelEncryptor.Key = EncryptionHelper.rijndaelEncryptorKey;

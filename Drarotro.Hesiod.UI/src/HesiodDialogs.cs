@@ -87,8 +87,8 @@ namespace Drarotro.Hesiod.UI
 		/// </summary>
 		public static void WarningDialog(string errorTitle, string errorMessage)
 		{
-			WarningDialog errorDialog = new WarningDialog(errorTitle, errorMessage);
-			errorDialog.ShowDialog();
+			WarningDialog warningDialog = new WarningDialog(errorTitle, errorMessage);
+			warningDialog.ShowDialog();
 		}
 
 		/// <summary>

@@ -28,6 +28,14 @@ namespace CalriRa
         /// </summary>
         private string passwordMask = "**********";
         private string savedPassword;
+
+        /// <summary>
+        /// The password typed, or the saved one while the box still holds the mask.
+        /// </summary>
+        private string EnteredPassword
+        {
+            get { return txtPassword.Text.Equals(passwordMask, StringComparison.OrdinalIgnoreCase) ? savedPassword : txtPassword.Text; }
+        }
         #endregion
 
         #region CalriRaControl members
@@ -66,7 +74,7 @@ namespace CalriRa
                 {
                     Impersonation.TestRemoteLoginGivenUser(txtDominio.Text.Split('\\')[0], 
                                                            txtDominio.Text.Split('\\')[1], 
-                                                           txtPassword.Text.Equals(passwordMask, StringComparison.OrdinalIgnoreCase) ? savedPassword : txtPassword.Text);       
+                                                           EnteredPassword);       
                 }
                 catch(Exception ex)
                 {
@@ -131,10 +139,7 @@ namespace CalriRa
             {
                 ModulesConfig.SetAttributeValue("dccLogin", txtDominio.Text.Split('\\')[1]);
                 ModulesConfig.SetAttributeValue("dccDomain", txtDominio.Text.Split('\\')[0]);
-                if (txtPassword.Text.Equals(passwordMask, StringComparison.OrdinalIgnoreCase))
-                    ModulesConfig.SetAttributeValue("dccPassword", savedPassword);
-                else
-                    ModulesConfig.SetAttributeValue("dccPassword", txtPassword.Text);
+                ModulesConfig.SetAttributeValue("dccPassword", EnteredPassword);
             }
         }
 
